@@ -33,8 +33,8 @@ public class gamemaster : MonoBehaviour
     //Restert..最初もしくはオーバーになった時に処理ストップフラグ
     private bool Stage2;
     /// <summary>
-    /// Set true at game over and again during an Escape reset. Text1 clears it, so Space and Escape
-    /// are ignored until the down animation and the restart prompt have appeared.
+    /// Set true at game over, at the ending and again during an Escape reset. Text1 clears it, so
+    /// Space and Escape are ignored until the down animation and the restart prompt have appeared.
     /// </summary>
     public bool Restert;
 
@@ -135,6 +135,7 @@ public class gamemaster : MonoBehaviour
                     // first trap.
                     StartRetarn = true;
                     StartCoroutine("WaitSecond");
+                    StartCoroutine("WaitBGChange");
                     StartPanel.SetActive(false);
                     StartText.SetActive(false);
                     SoundPanel.SetActive(false);
@@ -155,6 +156,7 @@ public class gamemaster : MonoBehaviour
                         hitime = 3;
                         StartText.SetActive(false);
                         StartCoroutine("WaitSecond");
+                        StartCoroutine("WaitBGChange");
                         // The character objects are re-enabled and unfrozen here before the first
                         // spawn 2 seconds later.
                         Chara.GetComponent<spanking>().ReStart();
@@ -175,6 +177,7 @@ public class gamemaster : MonoBehaviour
                     Invoke("Insta", 2);
                     StartRetarn = true;
                     StartCoroutine("WaitSecond");
+                    StartCoroutine("WaitBGChange");
                     StartPanel.SetActive(false);
                     StartText.SetActive(false);
                     SoundPanel.SetActive(false);
@@ -192,6 +195,7 @@ public class gamemaster : MonoBehaviour
                         hitime = 3;
                         StartText.SetActive(false);
                         StartCoroutine("WaitSecond");
+                        StartCoroutine("WaitBGChange");
                         Chara.GetComponent<spanking>().ReStart();
 
                         Invoke("Insta", 2);
@@ -581,6 +585,10 @@ public class gamemaster : MonoBehaviour
         StartText.GetComponent<Text>().text = ("SPACEKEY RE:STERT");
         StartText.SetActive(true);
         Restert = false;
+        if (ScoAta)
+        {
+            HiScore();
+        }
     }
 
     public void Stage1()
@@ -631,6 +639,7 @@ public class gamemaster : MonoBehaviour
 
         StartText.SetActive(false);
         StartCoroutine("WaitSecond");
+        StartCoroutine("WaitBGChange");
 
         BGChange();
 
@@ -672,6 +681,7 @@ public class gamemaster : MonoBehaviour
         hitime = 3;
         StartText.SetActive(false);
         StartCoroutine("WaitSecond");
+        StartCoroutine("WaitBGChange");
         BGChange();
         Chara.GetComponent<spanking>().ReStart();
         BGM.GetComponent<BGMSC>().Up();
@@ -895,7 +905,27 @@ public class gamemaster : MonoBehaviour
         //ゲームoverだと止める
         if (stop == false)
         {
-            RundomBGChange();
+            if (ScoAta)
+            {
+                RundomBGChange();
+            }
+            // The last stage (4, or Stage21's single course) ends the run as a game over does and
+            // shows the ending; the ending's buttons clear stop.
+            else if (Stage == 4 || Stage == 21)
+            {
+                stop = true;
+                Restert = true;
+                WaitBGStop();
+                Stage = 100;
+                end();
+                return;
+            }
+            else
+            {
+                Stage += 1;
+                BGChange();
+                BGM.GetComponent<BGMSC>().Up();
+            }
             // Spawning starts again 2 seconds after the fade-in, and only if the run is still
             // going.
             Invoke("Insta", 2);
@@ -949,9 +979,17 @@ public class gamemaster : MonoBehaviour
                     break;
             }
     }
+    /// <summary>
+    /// Keeps the best score-attack score and shows it as Score shows the run's, floored.
+    /// </summary>
     public void HiScore()
     {
-        float S = second;
+        float S = Mathf.Floor(second);
+        if (S > highScore)
+        {
+            highScore = S;
+        }
+        HIGHSCORE.GetComponent<Text>().text = ("" + highScore);
     }
 
 
