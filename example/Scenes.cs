@@ -21,7 +21,7 @@ public static class Scenes
     public static void Register()
     {
         mixer = new AudioMixer("Mixer");
-        mixer.Expose("Master", -10);
+        Host.Expose(mixer, "Master", -10);
         Host.Scene("Opening", Opening);
         Host.Scene("Stage1", Stage1);
     }
@@ -46,7 +46,7 @@ public static class Scenes
         var chara = Add<spanking>("Chara");
         var player = chara.gameObject;
         player.transform.position = new Vector3(0, -300, 0);
-        player.AddComponent<Animator>().AddEvent("JumpAnim", 0.1f, "SundPlay");
+        Host.AnimationEvent(player.AddComponent<Animator>(), "JumpAnim", 0.1f, "SundPlay");
         Box(player, 36, -67, 100, 160);
         player.AddComponent<AudioSource>();
         player.AddComponent<Rigidbody2D>();
@@ -59,8 +59,8 @@ public static class Scenes
         var downAnim = down.gameObject.AddComponent<Animator>();
         foreach (var state in downStates)
         {
-            downAnim.AddEvent(state, 0.3f, "SEPlay2");
-            downAnim.AddEvent(state, 0.8f, "SEPlay");
+            Host.AnimationEvent(downAnim, state, 0.3f, "SEPlay2");
+            Host.AnimationEvent(downAnim, state, 0.8f, "SEPlay");
         }
         Fill(down, ("anim", downAnim), ("SE", se));
 

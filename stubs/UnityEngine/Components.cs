@@ -37,17 +37,16 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A state's animation events (a time and a method name, given by the scene with AddEvent) call
-    /// that method on the scripts of this object when the state's time, which runs at speed, reaches them.
+    /// A state's animation events (a time and a method name, given by the scene with
+    /// Host.AnimationEvent) call that method on the scripts of this object when the state's time,
+    /// which runs at speed, reaches them.
     /// </summary>
     public class Animator : Behaviour
     {
         public float speed = 1;
-        readonly List<(string state, float time, string method)> events = new List<(string, float, string)>();
+        internal readonly List<(string state, float time, string method)> events = new List<(string, float, string)>();
         string state;
         float played;
-
-        public void AddEvent(string state, float time, string method) => events.Add((state, time, method));
 
         public void Play(string stateName)
         {

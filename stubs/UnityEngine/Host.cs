@@ -9,6 +9,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using UnityEngine.Audio;
 
 namespace UnityEngine
 {
@@ -38,6 +39,12 @@ namespace UnityEngine
 
         /// <summary>Takes an object out of the scene, to be copied by Instantiate.</summary>
         public static void Prefab(GameObject original) => objects.Remove(original);
+
+        /// <summary>An animation event: at that time of the state, the method is called on the animator's object.</summary>
+        public static void AnimationEvent(Animator animator, string state, float time, string method) => animator.events.Add((state, time, method));
+
+        /// <summary>A value that the mixer exposes to GetFloat and SetFloat.</summary>
+        public static void Expose(AudioMixer mixer, string name, float value) => mixer.exposed[name] = value;
 
         /// <summary>
         /// Starts the game afresh: reads PlayerPrefs from prefsFile, runs the game's

@@ -60,10 +60,9 @@ namespace UnityEngine.Audio
     /// <summary>Keeps the values the scene exposes; others are refused, as in Unity.</summary>
     public class AudioMixer : Object
     {
-        readonly Dictionary<string, float> exposed = new Dictionary<string, float>();
+        internal readonly Dictionary<string, float> exposed = new Dictionary<string, float>();
 
         public AudioMixer(string name) : base(name) { }
-        public void Expose(string name, float value) => exposed[name] = value;
         public bool GetFloat(string name, out float value) => exposed.TryGetValue(name, out value);
 
         public bool SetFloat(string name, float value)
