@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 13 to 17 of shared/JOBS.md: music, stages and ending, score attack, fades, pixel snap.
+// Music, stages and ending, score attack, fades, pixel snap.
 public class ModeTests : Game
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 5 to 12 of shared/JOBS.md: a run, its background, jump, kick, traps, game over, restart, Escape.
+// A run, its background, jump, kick, traps, game over, restart, Escape.
 public class RunTests : Game
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine.Audio;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 4 of shared/JOBS.md: launch, window size, volume, opening.
+// Launch, window size, volume, opening.
 public class StartTests : Game
 {
     [Fact]
