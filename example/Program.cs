@@ -24,14 +24,14 @@ public static class Program
     public static void Command(string line)
     {
         Host.Out.WriteLine("> " + line);
-        var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         float number = 0;
-        bool numbered = w.Length > 1 && float.TryParse(w[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out number);
-        if (w.Length == 2 && w[0] == "wait" && numbered) Host.Run(number);
-        else if (w.Length == 2 && w[0] == "press" && keys.Contains(w[1])) Host.Press(w[1]);
-        else if (w.Length == 2 && w[0] == "release" && keys.Contains(w[1])) Host.Release(w[1]);
-        else if (w.Length == 3 && w[0] == "click" && Click(w[1], w[2])) { }
-        else if (w.Length == 3 && w[0] == "slide" && numbered && GameObject.Find(w[1])?.GetComponent<Slider>() is Slider slider) slider.value = number;
+        bool numbered = words.Length > 1 && float.TryParse(words[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out number);
+        if (words.Length == 2 && words[0] == "wait" && numbered) Host.Run(number);
+        else if (words.Length == 2 && words[0] == "press" && keys.Contains(words[1])) Host.Press(words[1]);
+        else if (words.Length == 2 && words[0] == "release" && keys.Contains(words[1])) Host.Release(words[1]);
+        else if (words.Length == 3 && words[0] == "click" && Click(words[1], words[2])) { }
+        else if (words.Length == 3 && words[0] == "slide" && numbered && GameObject.Find(words[1])?.GetComponent<Slider>() is Slider slider) slider.value = number;
         else Host.Out.WriteLine("commands: wait SECONDS | press KEY | release KEY (KEY: space, z, x, escape) | click OBJECT METHOD | slide OBJECT VALUE"
             + " (OBJECT: an active object)");
     }
