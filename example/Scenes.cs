@@ -96,7 +96,7 @@ public static class Scenes
         fade2.fadeSpeed = 1;
 
         master.BGimage = Enumerable.Range(0, 12).Select(i => new Sprite($"Stage{i / 3 + 1}BG{i % 3 + 1}")).ToList();
-        master.Trap = Enumerable.Range(0, 15).Select(Trap).ToList();
+        master.Trap = Enumerable.Range(0, numbers.Length).Select(Trap).ToList();
         Fill(master, ("Chara", player), ("Score", Add<Text>("Score")), ("RoundText", Add<Text>("RoundText")), ("ModeText", mode),
             ("BG1", Background("BG1", 0.05f)), ("BG2", Background("BG2", 0.1f)), ("BG3", Background("BG3", 0.2f)), ("Panel", panel.gameObject),
             ("BGM", Music("Stage1BGM", "Stage1BGM", "Stage2BGM", "Stage3BGM", "Stage4BGM", "BGM4", "EndingBGM", "BGM6", "BGM7", "BGM8", "BGM9")),
